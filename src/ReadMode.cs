@@ -1,0 +1,14 @@
+namespace KeyConfig
+{
+    public enum ReadMode
+    {
+        /// <summary>
+        /// Zero value, so an unassigned ReadMode field defaults to None.
+        /// </summary>
+        None,
+        Keyboard,
+        Pad,
+        Screen,
+        Unknown,
+    }
+}
