@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace KeyConfig
+namespace KeyConfig.GamePadApi
 {
 	/// <summary>
 	/// Wraps the native gamepad library. The constructor throws if DirectInput or the gamepad

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using KeyConfig.Config;
 using KeyConfig.Map;
+using KeyConfig.GamePadApi;
 
 namespace KeyConfig
 {

@@ -1,5 +1,6 @@
 using KeyConfig.Config;
 using KeyConfig.Map;
+using KeyConfig.GamePadApi;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

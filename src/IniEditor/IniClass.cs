@@ -84,10 +84,9 @@ namespace KeyConfig.IniEditor {
 		public IniClass() {
 
 			// 配列の初期化
-			Keys = new int[ConstList.IniClassKeysDefault.Length];
-			// Only the lengths come from the defaults; every element starts at 0.
-			Arrows = new int[ConstList.IniClassArrowsDefault.Length];
-			Pads = new int[ConstList.IniClassPadsDefault.Length];
+			Keys = (int[])ConstList.IniClassKeysDefault.Clone();
+			Arrows = (int[])ConstList.IniClassArrowsDefault.Clone();
+			Pads = (int[])ConstList.IniClassPadsDefault.Clone();
 
 			// 変数の初期化
 			FullScreen = ConstList.IniClassFullScreenDefault;
