@@ -639,6 +639,9 @@ namespace KeyConfig
             {
                 MessageBox.Show( datClass.SystemMessage["ErrorNotUrlLink"], datClass.LayoutText["WindowTitle"],
                     MessageBoxButtons.OK,MessageBoxIcon.Warning );
+            }
+            finally
+            {
                 if( p != null )
                 {
                     p.Dispose();

@@ -27,6 +27,10 @@ namespace KeyConfig
             {
                 components.Dispose();
             }
+            if( disposing )
+            {
+                Application.ThreadException -= new ThreadExceptionEventHandler( Application_ThreadException );
+            }
             base.Dispose( disposing );
         }
 

@@ -7,8 +7,8 @@ using System.Runtime.InteropServices;
 namespace KeyConfig
 {
     /// <summary>
-    /// Wraps the first attached DirectInput joystick. The DirectX and DirectInput objects are
-    /// always released on dispose, the device only when it was created.
+    /// Wraps the first attached DirectInput joystick. The DirectX and DirectInput objects and the
+    /// device are released on dispose, each only when it was created.
     /// </summary>
     class JoyPad
     {
@@ -147,8 +147,8 @@ namespace KeyConfig
                     diDevice.Unacquire();
                     Marshal.ReleaseComObject(diDevice);
                 }
-                Marshal.ReleaseComObject(di8);
-                Marshal.ReleaseComObject(dx8);
+                if (di8 != null) Marshal.ReleaseComObject(di8);
+                if (dx8 != null) Marshal.ReleaseComObject(dx8);
 
                 if (!finalizing)
                 {
@@ -166,9 +166,9 @@ namespace KeyConfig
         /// </summary>
         internal List<int> GetPressed()
         {
-            // Only DeviceFound is checked, so if device creation failed after that flag was set,
-            // diDevice can be null here.
-            if (DeviceFound)
+            // DeviceFound can be true while diDevice is null or not acquired, so only an acquired
+            // device is read.
+            if (DeviceAcquired)
             {
                 List<int> list = new List<int>();
                 DIJOYSTATE st = default(DIJOYSTATE);

@@ -254,6 +254,15 @@ namespace KeyConfig
 			}
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				tmrMain.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
 		private void PadMonitor_Pressed(object sender, DataEventArgs<int> e)
 		{
 			// Invoke on a disposed control would throw.

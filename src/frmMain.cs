@@ -92,6 +92,11 @@ namespace KeyConfig
             DetectGamePad();
             ReadShootingConfig();
             InitializeEditor();
+            if (initFailed)
+            {
+                // Application.Exit does not stop Load by itself, and keyEditor was not created.
+                return;
+            }
             this.ActiveControl = keyEditor.FocusTarget;
         }
 
@@ -536,6 +541,9 @@ namespace KeyConfig
                         SystemDic.GetDic("WindowTitle"),
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
+                }
+                finally
+                {
                     if (browser != null)
                     {
                         browser.Dispose();

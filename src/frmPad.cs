@@ -100,6 +100,7 @@ namespace KeyConfig
 				{
 					components.Dispose();
 				}
+				Application.ThreadException -= new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
 			}
 
 			base.Dispose(disposing);

@@ -206,9 +206,18 @@ namespace KeyConfig.FormMainUserControl
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && tmrMain != null)
+            {
+                tmrMain.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void PadMonitor_Pressed(object sender, DataEventArgs<int> e)
         {
-            // A tick may arrive after disposal, and Invoke on a disposed control would throw.
+            // Invoke on a disposed control would throw.
             if (this.IsDisposed)
             {
                 // 既に開放した場合は

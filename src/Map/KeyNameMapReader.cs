@@ -24,8 +24,8 @@ namespace KeyConfig.Map
 				while ( sr.Peek() != -1 ) {
 					string line = sr.ReadLine();
 					Match m;
-					// A line with '#' before the '=' does not match and is skipped; keys and
-					// values are trimmed, and a repeated key makes Add throw.
+					// A line that starts with '#', blanks aside, does not match and is skipped;
+					// keys and values are trimmed, and a repeated key makes Add throw.
 					if ( ( m = rKey.Match(line) ) != Match.Empty ) {
 						dic.Add( m.Groups["key"].Value.Trim() , m.Groups["value"].Value.Trim() );
 					}
@@ -35,6 +35,6 @@ namespace KeyConfig.Map
 			return new KeyNameMap( dic );
 		}
 		
-		static Regex rKey = new Regex("(?<!#.*)(?<key>[^=].*)[=](?<value>.*)");
+		static Regex rKey = new Regex("(?<!#.*)(?<key>[^=#\\s].*)[=](?<value>.*)");
 	}
 }

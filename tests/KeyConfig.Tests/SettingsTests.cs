@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using KeyConfig.Config;
 using KeyConfig.FormMainUserControl;
 using KeyConfig.IniEditor;
+using KeyConfig.Map;
 using KeyConfig.Util;
 using Xunit;
 using static KeyConfig.Tests.WorkFolder;
@@ -329,6 +330,16 @@ namespace KeyConfig.Tests
                 Assert.Equal(config.Keys, back.Keys);
                 Assert.Equal(config.Arrows, back.Arrows);
                 Assert.Equal(new object[] { false, 2, 10 }, new object[] { back.FullScreen, back.SkipFrame, back.SEVolume });
+            }
+        }
+
+        [Fact]
+        public void OlderWindowDictionarySkipsCommentLines()
+        {
+            using (new WorkFolder())
+            {
+                File.WriteAllText("MAP.DAT", "# 名前=値\n  # 名前=値\nBUTTON0 = ショット\n", ShiftJis);
+                Assert.Equal("ショット", KeyNameMapReader.ReadFrom("MAP.DAT").Parse(0, "Button"));
             }
         }
     }
