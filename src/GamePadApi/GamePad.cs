@@ -30,11 +30,10 @@ namespace KeyConfig.GamePadApi
 		{
 			get
 			{
-				int iresult;
 				bool bresult = false;
 				// The result code is ignored; if the call does not set the flag, this reports
 				// false.
-				iresult = GamePadApi.IsGamePadFound(ref bresult);
+				GamePadApi.IsGamePadFound(ref bresult);
 				return bresult;
 			}
 		}
@@ -43,9 +42,8 @@ namespace KeyConfig.GamePadApi
 		{
 			get
 			{
-				int iresult;
 				bool bresult = false;
-				iresult = GamePadApi.IsGamePadAcquired(ref bresult);
+				GamePadApi.IsGamePadAcquired(ref bresult);
 				return bresult;
 			}
 		}
@@ -79,7 +77,7 @@ namespace KeyConfig.GamePadApi
 			try
 			{
 				int iresult = GamePadApi.CreateDirectInput();
-				if (iresult == 0)
+				if (iresult == GamePadApi.DirectInputOK)
 				{
 					_directInputCreated = true;
 				}
@@ -97,7 +95,7 @@ namespace KeyConfig.GamePadApi
 		private void CreateGamePad(IntPtr hwnd)
 		{
 			int iresult = GamePadApi.CreateGamePad(hwnd);
-			if (iresult == 0)
+			if (iresult == GamePadApi.DirectInputOK)
 			{
 				return;
 			}
@@ -136,8 +134,7 @@ namespace KeyConfig.GamePadApi
 		/// </summary>
 		internal List<int> GetPressed()
 		{
-			GamePadBuffer buff;
-			buff = new GamePadBuffer();
+			GamePadBuffer buff = new GamePadBuffer();
 			buff.Buffer = new byte[32];
 			GamePadApi.GetPressedKeys(ref buff, 32);
 
