@@ -82,18 +82,18 @@ namespace KeyConfig
             Controls.Add(lblKey);
 
             // コントロール左方の項目名を設定します。
-            bool btnSort = _nameMap.ParseVisible(0, "SORT");
+            bool sort = _nameMap.ParseVisible(0, "SORT");
             // The title list starts one row down, below the heading label.
             ListLabel lblList = new ListLabel()
             {
                 Top = labelHeight,
             };
             // GetTitles yields one title per input box, in the same order.
-            lblList.UpdateTitle(GetTitles(), labelWidth, labelHeight, btnSort);
+            lblList.UpdateTitle(GetTitles(), labelWidth, labelHeight, sort);
             Controls.Add(lblList);
             // Counts the rows used so far. Row 0 is the heading, so the first box goes at
             // labelHeight.
-            int menu = 0;
+            int row = 0;
 
             // 入力ボックスを作成します。
             for (int i = 0; i < config.Keys.Count + 4; i++)
@@ -118,7 +118,7 @@ namespace KeyConfig
                     AcceptsTab = true,
                     Left = labelWidth + 8,
                     Width = textWidth,
-                    Top = labelHeight * (menu + 1),
+                    Top = labelHeight * (row + 1),
                     Text = key.ToString(),
                 };
                 // Visibility comes from the dictionary. Button boxes use the key index; arrow
@@ -136,9 +136,9 @@ namespace KeyConfig
                 // With SORT on, hidden boxes take no row, so visible boxes close up. A hidden box
                 // shares its Top with the next box. With SORT off, every box keeps its row and
                 // hidden ones leave gaps.
-                if (!btnSort || txtKey.Visible)
+                if (!sort || txtKey.Visible)
                 {
-                    menu++;
+                    row++;
                 }
                 txtKey.KeyDown += new KeyEventHandler(txtKey_KeyDown);
                 Controls.Add(txtKey);
@@ -150,7 +150,7 @@ namespace KeyConfig
             // コントロールのサイズを調整します。
             this.Width = textBoxList[textBoxList.Count - 1].Right;
             // The heading row plus one row per counted box.
-            this.Height = labelHeight * (menu + 1);
+            this.Height = labelHeight * (row + 1);
             lblKey.Width = this.Width;
         }
 

@@ -13,7 +13,7 @@ namespace KeyConfig
 		public void UpdateTitle(IEnumerable<string> titles, int labelWidth, int labelHeight, bool sortVisible)
 		{
 			int count = 0;
-			int Bottom = 0;
+			int bottom = 0;
 
 			foreach (string title in titles)
 			{
@@ -34,13 +34,13 @@ namespace KeyConfig
 
 				this.Controls.Add(l);
 
-				Bottom = l.Bottom;
+				bottom = l.Bottom;
 				count++;
 			}
 
 			this.Width = labelWidth;
 			// With no labels added, Height becomes 0.
-			this.Height = Bottom;
+			this.Height = bottom;
 		}
 	}
 }

@@ -25,20 +25,20 @@ namespace KeyConfig.FormMainUserControl {
 			this.iniClass = aIniClass;
 			this.datClass = aDatClass;
 
-			// datClassのレイアウト値を短い名前の変数に格納
-			int x1 = datClass.LayoutLength["LayoutLabelWidth"];
-			int x2 = datClass.LayoutLength["LayoutLabelWidthMargin"];
-			int x3 = datClass.LayoutLength["LayoutTextWidth"];
-			int y1 = datClass.LayoutLength["LayoutLabelHeight"];
-			int z1 = datClass.LayoutLength["LayoutLabelIndent"];
+			// datClassのレイアウト値を変数に格納
+			int labelWidth = datClass.LayoutLength["LayoutLabelWidth"];
+			int labelWidthMargin = datClass.LayoutLength["LayoutLabelWidthMargin"];
+			int textWidth = datClass.LayoutLength["LayoutTextWidth"];
+			int labelHeight = datClass.LayoutLength["LayoutLabelHeight"];
+			int labelIndent = datClass.LayoutLength["LayoutLabelIndent"];
 
 			// 自身のレイアウトを設定
 			this.SuspendLayout();
-			// Row 0 holds the title, so labels and boxes start at y1.
+			// Row 0 holds the title, so labels and boxes start at labelHeight.
 			this.BackColor = Color.Transparent;
 
 			// LabelListのラベルの入力順を表示
-			var labelList = new LabelList(GetTitles(), x1, y1, z1, datClass.LabelTextAlign) { Top = y1 };
+			var labelList = new LabelList(GetTitles(), labelWidth, labelHeight, labelIndent, datClass.LabelTextAlign) { Top = labelHeight };
 			this.Controls.Add(labelList);
 
 			// TextBoxを生成
@@ -69,9 +69,9 @@ namespace KeyConfig.FormMainUserControl {
 					ReadOnly = true, // ユーザーが文字を入力できないようにする
 					Multiline = true, // TextBoxの高さを変更可能にする
 					AcceptsTab = true, // 複数行TextBoxではタブコードが使用できるようにするらしい
-					Left = z1 + x1 + x2,
-					Top = y1 * (isVisibleCount + 1),
-					Width = x3,
+					Left = labelIndent + labelWidth + labelWidthMargin,
+					Top = labelHeight * (isVisibleCount + 1),
+					Width = textWidth,
 					Text = tmpKeys.ToString(),
 				};
 				textBox.KeyDown += txtKey_KeyDown;
@@ -87,14 +87,14 @@ namespace KeyConfig.FormMainUserControl {
 			// "キーボードタイトル"を作成
 			if(this.textBoxList.Count > 0) {
 				// The title fills row 0 only when at least one field is visible.
-				var label = new Label { Size = new Size(z1 + x1 + x2 + x3, y1), Text = datClass.LayoutText["TextKeybordTitle"] };
+				var label = new Label { Size = new Size(labelIndent + labelWidth + labelWidthMargin + textWidth, labelHeight), Text = datClass.LayoutText["TextKeybordTitle"] };
 				this.Controls.Add(label);
 			}
 
 			// レイアウトを設定
-			this.Width = z1 + x1 + x2 + x3;
+			this.Width = labelIndent + labelWidth + labelWidthMargin + textWidth;
 			// One row per visible field, plus the title row.
-			this.Height = y1 * (isVisibleCount + 1);
+			this.Height = labelHeight * (isVisibleCount + 1);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
