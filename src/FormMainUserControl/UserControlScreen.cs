@@ -178,7 +178,7 @@ namespace KeyConfig.FormMainUserControl
                     // position lines every control up just right of the label column.
                     comboBoxScreen.Location = new Point(layoutLabelIndent + layoutScreenLabelWidth + layoutScreenLabelWidthMargin, layoutLabelHeight + layoutScreenHeight * count);
                     comboBoxScreen.Size = new Size(layoutScreenTextWidth, 20);
-                    comboBoxScreen.SelectedIndexChanged += new EventHandler(comboBoxScreen_CheckedChanged);
+                    comboBoxScreen.SelectedIndexChanged += new EventHandler(comboBoxScreen_SelectedIndexChanged);
                     Controls.Add(comboBoxScreen);
 
                     // Assigning SelectedIndex after the handler is attached raises
@@ -202,7 +202,7 @@ namespace KeyConfig.FormMainUserControl
                     comboBoxSize.Items.Add(datClass.LayoutText["TextSizeX4"]);
                     comboBoxSize.Location = new Point(layoutLabelIndent + layoutScreenLabelWidth + layoutScreenLabelWidthMargin, layoutLabelHeight + layoutScreenHeight * count);
                     comboBoxSize.Size = new Size(layoutScreenTextWidth, 20);
-                    comboBoxSize.SelectedIndexChanged += new EventHandler(comboBoxSize_CheckedChanged);
+                    comboBoxSize.SelectedIndexChanged += new EventHandler(comboBoxSize_SelectedIndexChanged);
                     Controls.Add(comboBoxSize);
 
                     // WindowSize is used directly as an index into the five size entries. Its
@@ -260,7 +260,7 @@ namespace KeyConfig.FormMainUserControl
                     comboBoxFrameRate.Items.Add(datClass.LayoutText["TextFrameRate15"]);
                     comboBoxFrameRate.Location = new Point(layoutLabelIndent + layoutScreenLabelWidth + layoutScreenLabelWidthMargin, layoutLabelHeight + layoutScreenHeight * count);
                     comboBoxFrameRate.Size = new Size(layoutScreenTextWidth, 20);
-                    comboBoxFrameRate.SelectedIndexChanged += new EventHandler(comboBoxFrameRate_CheckedChanged);
+                    comboBoxFrameRate.SelectedIndexChanged += new EventHandler(comboBoxFrameRate_SelectedIndexChanged);
                     Controls.Add(comboBoxFrameRate);
 
                     // SkipFrame is used directly as an index into the four frame-rate entries, in
@@ -354,7 +354,7 @@ namespace KeyConfig.FormMainUserControl
         /// </summary>
         /// <param name="sender">コンボボックス</param>
         /// <param name="e">クリックイベント</param>
-        private void comboBoxScreen_CheckedChanged(object sender, EventArgs e)
+        private void comboBoxScreen_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Only indices 0 and 1 map to a setting. Any other index leaves FullScreen as it was,
             // but the panel is still marked edited.
@@ -372,7 +372,7 @@ namespace KeyConfig.FormMainUserControl
         /// </summary>
         /// <param name="sender">コンボボックス</param>
         /// <param name="e">クリックイベント</param>
-        private void comboBoxSize_CheckedChanged(object sender, EventArgs e)
+        private void comboBoxSize_SelectedIndexChanged(object sender, EventArgs e)
         {
             iniClass.WindowSize = comboBoxSize.SelectedIndex;
             Edited = true;
@@ -417,7 +417,7 @@ namespace KeyConfig.FormMainUserControl
         /// </summary>
         /// <param name="sender">コンボボックス</param>
         /// <param name="e">クリックイベント</param>
-        private void comboBoxFrameRate_CheckedChanged(object sender, EventArgs e)
+        private void comboBoxFrameRate_SelectedIndexChanged(object sender, EventArgs e)
         {
             iniClass.SkipFrame = comboBoxFrameRate.SelectedIndex;
             Edited = true;
