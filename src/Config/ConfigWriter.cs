@@ -71,9 +71,9 @@ namespace KeyConfig.Config
             WriteSeparator();
             WritePadSection(config.PadList);
             WriteSeparator();
-            // The bool SyncTimer is cast to SyncTimer, and its Expression is written as the TIMER
+            // The bool SyncTimer converts to SyncTimer, and its Expression is written as the TIMER
             // value.
-            WriteScreenSection(config.FullScreen, (SyncTimer)config.SyncTimer, config.SkipFrame);
+            WriteScreenSection(config.FullScreen, config.SyncTimer, config.SkipFrame);
         }
 
         #endregion
@@ -87,7 +87,7 @@ namespace KeyConfig.Config
             for (int i = 0; i < keyList.Count; i++)
             {
                 string line = string.Format(
-                    "{0}={1}", keyList[i].Key, keyList[i].Value.ToString()
+                    "{0}={1}", keyList[i].Key, keyList[i].Value
                 );
                 sw.WriteLine(line);
             }
@@ -168,7 +168,7 @@ namespace KeyConfig.Config
             /// Must be checked after the named sections, since it matches any bracketed header.
             /// Unknown sections then swallow their lines.
             /// </summary>
-            private static Regex rIgnored = new System.Text.RegularExpressions.Regex(@"\[.*\]");
+            private static Regex rIgnored = new Regex(@"\[.*\]");
 
             internal static SectionState? Detect(string line)
             {
@@ -243,8 +243,7 @@ namespace KeyConfig.Config
             SectionState? newState = SectionFinder.Detect(line);
             if (newState != null)
             {
-                // newState is known to be non-null here, so the fallback never applies.
-                state = newState ?? SectionState.Ignored;
+                state = newState.Value;
                 return;
             }
 
@@ -312,7 +311,7 @@ namespace KeyConfig.Config
         {
             if (!File.Exists(path))
             {
-                throw new System.IO.FileNotFoundException();
+                throw new FileNotFoundException();
             }
 
             // ReadWrite sharing lets the file be read while another process has it open for

@@ -153,7 +153,7 @@ namespace KeyConfig.Map
 					}
 					else
 					{
-						return Convert.ToInt32(table[name]);
+						return value;
 					}
 				}
 				catch (Exception)
