@@ -149,13 +149,13 @@ namespace KeyConfig.FormMainUserControl
             // テキストボックス内でのスペルミスによる
             // 終了防止のためキー入力を制限する。
 
-            if (0x41 <= (int)e.KeyCode && (int)e.KeyCode <= 0x5A) // A-Z
+            if (Keys.A <= e.KeyCode && e.KeyCode <= Keys.Z)
             {
                 e.SuppressKeyPress = true; return;
             }
 
-            // Also blocks every key code from 0xBA up, punctuation included.
-            if (0xBA <= (int)e.KeyCode) // 特殊キー(";"キーなども含む)
+            // Also blocks every key code from OemSemicolon up, punctuation included.
+            if (Keys.OemSemicolon <= e.KeyCode) // 特殊キー(";"キーなども含む)
             {
                 e.SuppressKeyPress = true; return;
             }

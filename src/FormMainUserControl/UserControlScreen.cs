@@ -693,11 +693,11 @@ namespace KeyConfig.FormMainUserControl
             // Letter keys are blocked. So is every key code from OemSemicolon upward, which covers
             // the punctuation keys. Digits, editing keys and numeric keypad keys have lower codes
             // and still work.
-            if ((int)Keys.A <= (int)e.KeyCode && (int)e.KeyCode <= (int)Keys.Z)
+            if (Keys.A <= e.KeyCode && e.KeyCode <= Keys.Z)
             {
                 e.SuppressKeyPress = true;
             }
-            else if ((int)Keys.OemSemicolon <= (int)e.KeyCode)
+            else if (Keys.OemSemicolon <= e.KeyCode)
             {
                 e.SuppressKeyPress = true;
             }
