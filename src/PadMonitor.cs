@@ -22,19 +22,19 @@ namespace KeyConfig
 
         public void Check()
         {
-            var vKeys = _gamePad.GetPressed();
-            if (vKeys.Count == 1)
+            var pressedList = _gamePad.GetPressed();
+            if (pressedList.Count == 1)
             {
-                var key = vKeys[0];
+                var button = pressedList[0];
                 // An event fires only when a single button appears that differs from the last one
                 // reported, so holding a button reports it once.
-                if (last != key || !last.HasValue)
+                if (last != button || !last.HasValue)
                 {
-                    OnPressed(new DataEventArgs<int>(key));
-                    last = key;
+                    OnPressed(new DataEventArgs<int>(button));
+                    last = button;
                 }
             }
-            else if (vKeys.Count == 0)
+            else if (pressedList.Count == 0)
             {
                 // Only a full release clears the memory; while two or more buttons are held, last
                 // stays as it was, so that button is not reported again when it is left alone.
